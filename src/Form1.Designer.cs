@@ -121,6 +121,7 @@ namespace SetExternalInOutlook
             this.toolStripStatusLabel6.Tag = "http://www.garnovo.com";
             this.toolStripStatusLabel6.Text = "www.garnovo.com";
             this.toolStripStatusLabel6.TextAlign = System.Drawing.ContentAlignment.TopRight;
+            this.toolStripStatusLabel6.Click += new System.EventHandler(this.toolStripStatusLabel6_Click);
             // 
             // labelTenantID
             // 
@@ -130,6 +131,7 @@ namespace SetExternalInOutlook
             this.labelTenantID.Size = new System.Drawing.Size(312, 18);
             this.labelTenantID.TabIndex = 128;
             this.labelTenantID.Text = "Tenant ID: ";
+            this.labelTenantID.Click += new System.EventHandler(this.labelCopy_Click);
             // 
             // labelCurrentUser
             // 
@@ -140,6 +142,7 @@ namespace SetExternalInOutlook
             this.labelCurrentUser.Size = new System.Drawing.Size(286, 18);
             this.labelCurrentUser.TabIndex = 129;
             this.labelCurrentUser.Text = "Logged in user: ";
+            this.labelCurrentUser.Click += new System.EventHandler(this.labelCopy_Click);
             // 
             // buttonEnable
             // 

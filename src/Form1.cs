@@ -879,5 +879,22 @@ namespace SetExternalInOutlook
         {
             resetbuttons();
         }
+
+        /// <summary>
+        /// Copies the raw tenant ID or user name, kept in the label's Tag after sign-in.
+        /// </summary>
+        private void labelCopy_Click(object sender, EventArgs e)
+        {
+            string sTag = ((Label)sender).Tag as string;
+            if (!string.IsNullOrEmpty(sTag))
+            {
+                Clipboard.SetText(sTag);
+            }
+        }
+
+        private void toolStripStatusLabel6_Click(object sender, EventArgs e)
+        {
+            System.Diagnostics.Process.Start(toolStripStatusLabel6.Tag.ToString());
+        }
     }
 }

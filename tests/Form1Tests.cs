@@ -197,6 +197,15 @@ public class Form1Tests : IDisposable
     }
 
     [Fact]
+    public void ClickOnTenantId_CopiesIt()
+    {
+        Form1 form = Start("Enabled=False");
+        Label tenant = Get<Label>(form, "labelTenantID");
+        Call(tenant, "OnClick", EventArgs.Empty);
+        Assert.Equal(tenant.Text, "Tenant ID: " + Clipboard.GetText());
+    }
+
+    [Fact]
     public void Exit_ClosesTheRemoteSession()
     {
         Form1 form = Start("Enabled=False");
