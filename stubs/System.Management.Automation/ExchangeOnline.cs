@@ -22,14 +22,20 @@ namespace System.Management.Automation.Runspaces
             }
         }
 
+        private static List<string> Entries(object values)
+        {
+            return ((IEnumerable)values).Cast<object>().Select(o => o.ToString()).ToList();
+        }
+
         /// <summary>Command names match without regard to case, as in PowerShell.</summary>
         internal static void Run(Command cmd, Collection<PSObject> results, PipelineReader<object> errors)
         {
+            string sFile = StateFile;
             bool blnEnabled = false;
             List<string> allowList = new List<string>();
-            if (File.Exists(StateFile))
+            if (File.Exists(sFile))
             {
-                foreach (string sLine in File.ReadAllLines(StateFile).Where(l => l.Trim().Length > 0))
+                foreach (string sLine in File.ReadAllLines(sFile).Where(l => l.Trim().Length > 0))
                 {
                     string[] sPair = sLine.Split(new[] { '=' }, 2);
                     if (sPair[0].Trim() == "Enabled" && sPair.Length == 2) blnEnabled = bool.Parse(sPair[1].Trim());
@@ -60,12 +66,12 @@ namespace System.Management.Automation.Runspaces
                 else if (string.Equals(parameter.Key, "AllowList", StringComparison.OrdinalIgnoreCase) && parameter.Value is IDictionary change)
                 {
                     // @{remove=...} takes those entries out of the list.
-                    List<string> removed = ((IEnumerable)change["remove"]).Cast<object>().Select(o => o.ToString()).ToList();
+                    List<string> removed = Entries(change["remove"]);
                     allowList.RemoveAll(s => removed.Contains(s, StringComparer.OrdinalIgnoreCase));
                 }
                 else if (string.Equals(parameter.Key, "AllowList", StringComparison.OrdinalIgnoreCase))
                 {
-                    allowList = ((IEnumerable)parameter.Value).Cast<object>().Select(o => o.ToString()).ToList();
+                    allowList = Entries(parameter.Value);
                 }
                 else
                 {
@@ -79,7 +85,7 @@ namespace System.Management.Automation.Runspaces
                 errors.Write(new ErrorRecord(new ArgumentException("The AllowList can hold at most 30 entries, and at most 1 KB in all.")));
                 return;
             }
-            File.WriteAllLines(StateFile, new[] { "Enabled=" + blnEnabled }.Concat(allowList.Select(s => "AllowList=" + s)));
+            File.WriteAllLines(sFile, new[] { "Enabled=" + blnEnabled }.Concat(allowList.Select(s => "AllowList=" + s)));
         }
     }
 }
