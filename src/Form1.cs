@@ -313,7 +313,7 @@ namespace SetExternalInOutlook
                     (sErrMsg, results1) = runInvoke(pl);
                 }
 
-                if (results1 != null)
+                if (results1 != null && results1.Count > 0)
                 {
                     PSObject p = results1[0];
                     if (p != null)
@@ -450,7 +450,15 @@ namespace SetExternalInOutlook
 
         private async void buttonRefresh_Click(object sender, EventArgs e)
         {
-            string sErr = await GetExternalInOutlook();
+            string sErr = string.Empty;
+            try
+            {
+                sErr = await GetExternalInOutlook();
+            }
+            catch (Exception ex)
+            {
+                sErr = ex.Message == "User canceled authentication" ? "authentication_canceled" : "Error: '" + ex.Message + "'";
+            }
             if (!string.IsNullOrEmpty(sErr))
             {
                 ShowErrAndClose(sErr);
@@ -534,6 +542,11 @@ namespace SetExternalInOutlook
                 string sErr = await setExternalinOutlookState(sEnabled);
                 resetbuttons();
                 EndAction();
+                // When the reload failed too, the window has already warned and closed.
+                if (!string.IsNullOrEmpty(sErr) && !IsDisposed)
+                {
+                    MessageBox.Show(sErr, Program.sAppName + " -  Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                }
             }
         }
 
@@ -688,7 +701,7 @@ namespace SetExternalInOutlook
                 pl.Commands.Add(cmd);
                 (sErrMsg, results1) = runInvoke(pl);
             }
-            if (results1 != null)
+            if (results1 != null && results1.Count > 0)
             {
                 PSObject p = results1[0];
                 if (p != null)
@@ -744,8 +757,9 @@ namespace SetExternalInOutlook
             // server list.
             clearAllowList(out sPrevious);
             string sErrMsg = string.Empty;
-            // Nothing is written when both lists are empty or the total exceeds 30.
-            if ((listBox1.Items.Count > 0 || listBox2.Items.Count > 0) && (listBox1.Items.Count + listBox2.Items.Count) < 31)
+            // Nothing is written when both lists are empty. More than 30 entries are refused by the
+            // service, and the previous list is written back below.
+            if (listBox1.Items.Count > 0 || listBox2.Items.Count > 0)
             {
                 List<string> lst = new List<string>();
                 foreach (var item in listBox1.Items)

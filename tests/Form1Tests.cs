@@ -138,6 +138,13 @@ public class Form1Tests : IDisposable
         Get<Button>(form, "buttonRefresh2").PerformClick();
         Assert.Equal("ENABLED", Get<Label>(form, "labelStatus").Text);
         Assert.Equal(new[] { "bob@contoso.com" }, Items(form, "listBox1"));
+
+        // A sign-in cancelled during a refresh closes the window, as on loading.
+        Environment.SetEnvironmentVariable("STANDIN_SIGNIN_ACCOUNT", null);
+        typeof(Form1).GetField("_authContext", BindingFlags.NonPublic | BindingFlags.Instance)
+            .SetValue(form, new AuthenticationContext("https://login.microsoftonline.com/common", new TokenCache()));
+        Get<Button>(form, "buttonRefresh").PerformClick();
+        Assert.True(form.IsDisposed);
     }
 
     [Fact]
@@ -194,6 +201,11 @@ public class Form1Tests : IDisposable
         Assert.Equal(new[] { "SetExternalInOutlook (DEMO) - input validation" }, Answer(DialogResult.OK, () => Call(form, "setAllowList")));
         Assert.Equal(new[] { "Enabled=True", "AllowList=alice@contoso.com" }, Stored());
         Assert.Equal(new[] { "alice@contoso.com" }, Items(form, "listBox1"));
+
+        // More than 30 entries: refused and written back too, not left cleared.
+        Get<ListBox>(form, "listBox2").Items.AddRange(Enumerable.Range(1, 30).Select(i => "domain" + i + ".com").ToArray());
+        Assert.Equal(new[] { "SetExternalInOutlook (DEMO) - input validation" }, Answer(DialogResult.OK, () => Call(form, "setAllowList")));
+        Assert.Equal(new[] { "Enabled=True", "AllowList=alice@contoso.com" }, Stored());
     }
 
     [Fact]
