@@ -28,8 +28,7 @@ namespace SetExternalInOutlook
         {
             InitializeComponent();
             toolStripStatusLabel4.Text = " Version " + System.Windows.Forms.Application.ProductVersion + "  ";
-            string sApp = Program.sAppName;
-            Text = sApp + " (DEMO)";
+            Text = Program.sAppName + " (DEMO)";
             label6.Text = "You are running a demo version, " +
                 "so you cannot work with allowed sender domains. " +
                 "Also you unable to place more than 2 allowed sender addresses to the list.";
@@ -58,8 +57,7 @@ namespace SetExternalInOutlook
             // survives. That lets later calls succeed silently.
             if (_authContext == null)
             {
-                AuthenticationContext authContext = new AuthenticationContext(sAuthority);
-                _authContext = authContext;
+                _authContext = new AuthenticationContext(sAuthority);
             }
 
             if (blnPS)
@@ -98,7 +96,7 @@ namespace SetExternalInOutlook
                         sExchangeManagementShellappID, new Uri(uriString), new PlatformParameters(PromptBehavior.Auto),
                         UserIdentifier.AnyUser, null);
 
-                        var authResult = await _authContext.AcquireTokenSilentAsync("https://graph.microsoft.com",
+                        await _authContext.AcquireTokenSilentAsync("https://graph.microsoft.com",
                         sExchangeManagementShellappID,
                         new UserIdentifier(authResultGraph.UserInfo.DisplayableId,
                         UserIdentifierType.RequiredDisplayableId));
@@ -266,7 +264,7 @@ namespace SetExternalInOutlook
             resetbuttons();
             string sErrMsg = string.Empty;
 
-            (string Password, string AdminUserName, string Passowrd1) = await GetAccessToken(true);
+            (string Password, string AdminUserName, _) = await GetAccessToken(true);
 
             // The OAuth token travels as the password of a Basic credential. The
             // BasicAuthToOAuthConversion query on the endpoint URI makes the server treat it as a
@@ -565,14 +563,13 @@ namespace SetExternalInOutlook
 
             if (rs != null)
             {
-                Collection<System.Management.Automation.PSObject> results1 = null;
                 using (System.Management.Automation.Runspaces.Pipeline pl = rs.CreatePipeline())
                 {
                     System.Management.Automation.Runspaces.Command cmd = new Command("Set-ExternalinOutlook");
                     // The parameter is sent as a boolean rather than text.
                     cmd.Parameters.Add("Enabled", (sEnabled == "true"));
                     pl.Commands.Add(cmd);
-                    (sErrMsg, results1) = runInvoke(pl);
+                    (sErrMsg, _) = runInvoke(pl);
                 }
             }
             buttonRefresh_Click(null,null);
@@ -728,14 +725,13 @@ namespace SetExternalInOutlook
 
                         if (rs != null)
                         {
-                            Collection<System.Management.Automation.PSObject> results11 = null;
                             System.Management.Automation.Runspaces.Command cmd1 = new Command("Set-ExternalinOutlook");
                             cmd1.Parameters.Add("AllowList", hash);
                             using (System.Management.Automation.Runspaces.Pipeline pl = rs.CreatePipeline())
                             {
                                 pl.Commands.Clear();
                                 pl.Commands.Add(cmd1);
-                                (sErrMsg, results11) = runInvoke(pl);
+                                (sErrMsg, _) = runInvoke(pl);
                             }
                         }
                     }
@@ -792,14 +788,13 @@ namespace SetExternalInOutlook
 
                 if (rs != null)
                 {
-                    Collection<System.Management.Automation.PSObject> results1 = null;
                     System.Management.Automation.Runspaces.Command cmd1 = new Command("Set-ExternalinOutlook");
                     cmd1.Parameters.Add("AllowList", sAddresses);
                     using (System.Management.Automation.Runspaces.Pipeline pl = rs.CreatePipeline())
                     {
                         pl.Commands.Clear();
                         pl.Commands.Add(cmd1);
-                        (sErrMsg, results1) = runInvoke(pl);
+                        (sErrMsg, _) = runInvoke(pl);
                     }
 
                     if (!string.IsNullOrEmpty(sErrMsg))
@@ -811,14 +806,13 @@ namespace SetExternalInOutlook
                         {
                             if (sPrevious.Length > 0)
                             {
-                                results1 = null;
                                 cmd1 = new Command("Set-ExternalinOutlook");
                                 cmd1.Parameters.Add("AllowList", sPrevious);
                                 using (System.Management.Automation.Runspaces.Pipeline pl = rs.CreatePipeline())
                                 {
                                     pl.Commands.Clear();
                                     pl.Commands.Add(cmd1);
-                                    (sErrMsg, results1) = runInvoke(pl);
+                                    (sErrMsg, _) = runInvoke(pl);
                                 }
                             }
                         }
