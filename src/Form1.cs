@@ -48,7 +48,7 @@ namespace SetExternalInOutlook
 
             string sErr = string.Empty;
             string sRetUserName = string.Empty;
-            string sRetToken2 = string.Empty;
+            string sRetToken = string.Empty;
             Exception ex = null;
 
             AuthenticationResult authResultGraph = null;
@@ -138,7 +138,7 @@ namespace SetExternalInOutlook
                     sCurrentUser += authResultGraph.UserInfo.DisplayableId;
                     try
                     {
-                        sRetToken2 = authResultGraph.AccessToken;
+                        sRetToken = authResultGraph.AccessToken;
                     }
                     catch
                     {
@@ -181,7 +181,7 @@ namespace SetExternalInOutlook
 
             // The token is returned in both the first and third slots. Callers deconstruct the
             // tuple by position, so the order must stay as it is.
-            return (sRetToken2, sRetUserName, sRetToken2);
+            return (sRetToken, sRetUserName, sRetToken);
 
         }
 
@@ -515,14 +515,14 @@ namespace SetExternalInOutlook
         private void buttonEnable_Click(object sender, EventArgs e)
         {
             // The button text is "Enable" or "Disable", so the lowercased text selects the action.
-            ToggleAutoReply(buttonEnable.Text.ToLower());
+            ToggleExternalInOutlook(buttonEnable.Text.ToLower());
         }
 
         /// <summary>
         /// Asks for confirmation, with No as the default button, then sets the flag and redraws the
         /// buttons. Only the exact text "disable" maps to false; anything else enables.
         /// </summary>
-        private async void ToggleAutoReply(string sState)
+        private async void ToggleExternalInOutlook(string sState)
         {
             DialogResult r = System.Windows.Forms.DialogResult.No;
             string sPrompt = "Are you sure you want to " + sState + " external sender identification?";
@@ -537,7 +537,7 @@ namespace SetExternalInOutlook
             if (r == System.Windows.Forms.DialogResult.Yes)
             {
                 StartAction();
-                string sErr = await setExternalinOutlookState(sEnabled);
+                string sErr = await setExternalInOutlookState(sEnabled);
                 resetbuttons();
                 EndAction();
                 // When the reload failed too, the window has already warned and closed.
@@ -552,7 +552,7 @@ namespace SetExternalInOutlook
         /// Runs synchronously despite the Task return type. The reload through buttonRefresh_Click
         /// is async void and is not awaited, so the UI updates after this returns.
         /// </summary>
-        private Task<string> setExternalinOutlookState(string sEnabled)
+        private Task<string> setExternalInOutlookState(string sEnabled)
         {
             string sErrMsg = string.Empty;
             if (rs == null)
