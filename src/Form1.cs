@@ -446,21 +446,12 @@ namespace SetExternalInOutlook
             return sErrMsg;
         }
 
-        private async void buttonRefresh_Click(object sender, EventArgs e)
+        /// <summary>
+        /// Reloads as on opening, so a sign-in or load error closes the form the same way.
+        /// </summary>
+        private void buttonRefresh_Click(object sender, EventArgs e)
         {
-            string sErr = string.Empty;
-            try
-            {
-                sErr = await GetExternalInOutlook();
-            }
-            catch (Exception ex)
-            {
-                sErr = ex.Message == "User canceled authentication" ? "authentication_canceled" : "Error: '" + ex.Message + "'";
-            }
-            if (!string.IsNullOrEmpty(sErr))
-            {
-                ShowErrAndClose(sErr);
-            }
+            Form1_Load(sender, e);
         }
 
         /// <summary>
